@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class ScreenShotsScript : MonoBehaviour
+{
+
+	private int l;
+
+	void Start ()
+	{
+		l = PlayerPrefs.GetInt ("ScreenShots");
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+		if (Input.GetKey ("f")) {
+			print ("Screen Shot");
+			// The counter is kept in PlayerPrefs so file names keep increasing across sessions.
+			// The 4 renders at four times the screen size.
+			Application.CaptureScreenshot ("Screenshot" + l + ".png", 4);
+			PlayerPrefs.SetInt ("ScreenShots", ++l);
+		}
+	}
+}
