@@ -52,6 +52,18 @@ public class JobTests
 		Input.mousePosition = new Vector3 (x * Screen.width, y * Screen.height, 0);
 	}
 
+	// The end of a round, won or lost: 1.5 s after the whistle, the panel, time frozen and an ad.
+	static void PanelFollowsTheWhistle (GameObject panel)
+	{
+		Assert.Contains ("sound: whistle", Host.shown);
+		Screens.Run (1);
+		Assert.False (panel.activeSelf);
+		Screens.Run (0.5f);
+		Assert.True (panel.activeSelf);
+		Assert.Equal (0, Time.timeScale);
+		Assert.Contains ("AdMob interstitial shown", Host.shown);
+	}
+
 	[Fact]
 	public void J1_LevelSelectOpensWithLevelOneOnFirstRun ()
 	{
@@ -173,13 +185,7 @@ public class JobTests
 		Assert.Equal (2, PlayerPrefs.GetInt ("UnlockedLevels"));
 		Assert.DoesNotContain ("sound: whistle", Host.shown);
 		Screens.Run (0.4f);
-		Assert.Contains ("sound: whistle", Host.shown);
-		Screens.Run (1);
-		Assert.False (main.ObjSuccess.activeSelf);
-		Screens.Run (0.5f);
-		Assert.True (main.ObjSuccess.activeSelf);
-		Assert.Equal (0, Time.timeScale);
-		Assert.Contains ("AdMob interstitial shown", Host.shown);
+		PanelFollowsTheWhistle (main.ObjSuccess);
 	}
 
 	[Fact]
@@ -190,13 +196,7 @@ public class JobTests
 		Assert.Equal ("00:00", main.TimeText.text);
 		Assert.DoesNotContain ("sound: whistle", Host.shown);
 		Screens.Run (0.7f);
-		Assert.Contains ("sound: whistle", Host.shown);
-		Screens.Run (1);
-		Assert.False (main.ObjFail.activeSelf);
-		Screens.Run (0.5f);
-		Assert.True (main.ObjFail.activeSelf);
-		Assert.Equal (0, Time.timeScale);
-		Assert.Contains ("AdMob interstitial shown", Host.shown);
+		PanelFollowsTheWhistle (main.ObjFail);
 	}
 
 	[Fact]
