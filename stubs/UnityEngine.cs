@@ -336,6 +336,7 @@ namespace UnityEngine
 		{
 			Host.objects.Clear ();
 			Host.invokes.Clear ();
+			Host.started.Clear ();
 			loadedLevelName = name;
 			Host.Say ("scene loaded: " + name);
 		}
@@ -458,7 +459,7 @@ namespace UnityEngine
 		public static List<GameObject> objects = new List<GameObject> ();
 		public static List<string> shown = new List<string> ();
 		internal static List<Tuple<MonoBehaviour, string, float>> invokes = new List<Tuple<MonoBehaviour, string, float>> ();
-		private static HashSet<Component> started = new HashSet<Component> ();
+		internal static HashSet<Component> started = new HashSet<Component> ();
 
 		public static void Say (string line)
 		{
