@@ -28,7 +28,7 @@ public class PlayerJoyStickMouse : MonoBehaviour
 
 		private Vector3 TouchPosition;
 		private CharacterController controller;
-		private int fingerId;
+		private int fingerId = -1;
 		private AudioScript mAudioScript;
 
 		// Use this for initialization
@@ -53,12 +53,13 @@ public class PlayerJoyStickMouse : MonoBehaviour
 
 				if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer) {
 						// Cleared each frame. Only the first touch that hits the texture grabs the
-						// stick, and its finger id is remembered for release.
+						// stick, and its finger id is remembered: that finger holds it, on or off
+						// the texture, until it lifts.
 						isJoyStickTouched = false;
 						
 						for (int i = 0; i < Input.touchCount; i++) {
 								if ((Object)this.guiTexture != (Object)null) {
-										if (this.guiTexture.HitTest (Input.GetTouch (i).position) && !isJoyStickTouched) {
+										if ((this.guiTexture.HitTest (Input.GetTouch (i).position) || Input.GetTouch (i).fingerId == fingerId) && !isJoyStickTouched) {
 												TouchPosition = Input.GetTouch (i).position;
 												isJoyStickTouched = true;
 												fingerId = Input.GetTouch (i).fingerId;
@@ -71,6 +72,7 @@ public class PlayerJoyStickMouse : MonoBehaviour
 												isJoyStickTouched = false;
 												joyTrans.position = joystickOrigionalpos;
 												fingerId = -1;
+												StaticVariables.isHorseMoving = false;
 												runIdleAnim ();
 										}
 								}

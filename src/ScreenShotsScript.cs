@@ -13,7 +13,7 @@ public class ScreenShotsScript : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		if (Input.GetKey ("f")) {
+		if (Input.GetKeyDown ("f")) {
 			print ("Screen Shot");
 			// The counter is kept in PlayerPrefs so file names keep increasing across sessions.
 			// The 4 renders at four times the screen size.

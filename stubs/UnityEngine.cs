@@ -288,6 +288,8 @@ namespace UnityEngine
 	public static class Input
 	{
 		public static HashSet<string> keys = new HashSet<string> ();
+		// The keys held in the frame before, so that a key goes down once however long it is held.
+		internal static HashSet<string> keysBefore = new HashSet<string> ();
 		public static HashSet<KeyCode> keysDown = new HashSet<KeyCode> ();
 		public static bool mouseDown, mouseUp;
 		public static Vector3 mousePosition;
@@ -295,9 +297,9 @@ namespace UnityEngine
 
 		public static int touchCount { get { return touches.Length; } }
 
-		public static bool GetKey (string name)
+		public static bool GetKeyDown (string name)
 		{
-			return keys.Contains (name);
+			return keys.Contains (name) && !keysBefore.Contains (name);
 		}
 
 		public static bool GetKeyDown (KeyCode key)
@@ -484,6 +486,7 @@ namespace UnityEngine
 			}
 			foreach (MonoBehaviour behaviour in Active ())
 				Send (behaviour, "LateUpdate", null);
+			Input.keysBefore = new HashSet<string> (Input.keys);
 			Input.keysDown.Clear ();
 			Input.mouseDown = Input.mouseUp = false;
 		}

@@ -235,9 +235,13 @@ public class JobTests
 		Input.touches = new[] { new Touch { fingerId = 3, position = new Vector3 (230, 108, 0) } };
 		Host.Frame (0.1f);
 		Assert.True (knob.position.x > 0.17f);
+		Input.touches [0].position = new Vector3 (400, 108, 0);
+		Host.Frame (0.1f);
+		Assert.Equal (0.2f, knob.position.x, 3);
 		Input.touches [0].phase = TouchPhase.Ended;
 		Host.Frame (0.1f);
 		Assert.Equal (0.15f, knob.position.x);
+		Assert.False (StaticVariables.isHorseMoving);
 		Assert.True (GameObject.FindWithTag ("Player").animation.IsPlaying ("idle"));
 	}
 
@@ -264,8 +268,11 @@ public class JobTests
 		Screens.Levels ();
 		Input.keys.Add ("f");
 		Host.Frame (0.1f);
+		Input.keys.Clear ();
+		Host.Frame (0.1f);
 		Application.LoadLevel ("Levels");
 		Screens.Levels ();
+		Input.keys.Add ("f");
 		Host.Frame (0.1f);
 		Assert.Contains ("screenshot Screenshot0.png at 5120x2880", Host.shown);
 		Assert.Contains ("screenshot Screenshot1.png at 5120x2880", Host.shown);
