@@ -123,8 +123,7 @@ public class MainScript : MonoBehaviour
 						targetTime -= Time.deltaTime;
 				}
 
-				string a = ToHourseMinutesSeconds (targetTime);
-				TimeText.text = a;
+				TimeText.text = ToHourseMinutesSeconds (targetTime);
 
 				// Clamped after display. A slightly negative value still formats as 00:00.
 				if (targetTime <= 0.0f) {
@@ -196,12 +195,7 @@ public class MainScript : MonoBehaviour
 				// Shows minutes and whole seconds. For example, 125.7 becomes 2 min and 5 s,
 				// giving "02:05".
 				float s = seconds % 60;
-				float fractions = s * 1000;
-				fractions = fractions % 100;
 				int minutesTemp = (int)seconds / 60;
-				int hoursTemp = minutesTemp / 60;
-				string Semicoma = " ";
-				Semicoma = ":";
 				return ToDualDigit (minutesTemp) + ":" + ToDualDigit ((int)s);
 		}
 
@@ -209,12 +203,7 @@ public class MainScript : MonoBehaviour
 		{
 				// For example, 120 gives "02Minutes" and 125 gives "02Min, 05Sec".
 				float s = seconds % 60;
-				float fractions = s * 1000;
-				fractions = fractions % 100; 
 				int minutesTemp = (int)seconds / 60;
-				int hoursTemp = minutesTemp / 60;
-				string Semicoma = " ";
-				Semicoma = ":";
 				if (!ToDualDigit ((int)s).Equals ("00")) {
 						return ToDualDigit (minutesTemp) + "Min, " + ToDualDigit ((int)s) + "Sec";
 				}
