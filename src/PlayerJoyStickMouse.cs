@@ -49,7 +49,7 @@ public class PlayerJoyStickMouse : MonoBehaviour
 				// The player is looked up every frame, so whichever dinosaur is active and tagged
 				// Player at that moment is the one moved.
 				player = GameObject.FindWithTag ("Player").transform;
-				controller = (CharacterController)player.GetComponent<CharacterController> ();
+				controller = player.GetComponent<CharacterController> ();
 
 				if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer) {
 						// Cleared each frame. Only the first touch that hits the texture grabs the
@@ -58,7 +58,7 @@ public class PlayerJoyStickMouse : MonoBehaviour
 						isJoyStickTouched = false;
 						
 						for (int i = 0; i < Input.touchCount; i++) {
-								if ((Object)this.guiTexture != (Object)null) {
+								if (this.guiTexture != null) {
 										if ((this.guiTexture.HitTest (Input.GetTouch (i).position) || Input.GetTouch (i).fingerId == fingerId) && !isJoyStickTouched) {
 												TouchPosition = Input.GetTouch (i).position;
 												isJoyStickTouched = true;
@@ -79,7 +79,7 @@ public class PlayerJoyStickMouse : MonoBehaviour
 						}
 						
 				} else if (Input.GetMouseButtonDown (0)) {
-						if ((Object)this.guiTexture != (Object)null && this.guiTexture.HitTest (Input.mousePosition)) {
+						if (this.guiTexture != null && this.guiTexture.HitTest (Input.mousePosition)) {
 								isJoyStickTouched = true;
 								if (isJoyStickTouched && !isonetimeonly) {
 										isonetimeonly = true;
