@@ -3,11 +3,11 @@ using UnityEngine;
 public class ScreenShotsScript : MonoBehaviour
 {
 
-	private int l;
+	private int screenShotNumber;
 
 	void Start ()
 	{
-		l = PlayerPrefs.GetInt ("ScreenShots");
+		screenShotNumber = PlayerPrefs.GetInt ("ScreenShots");
 	}
 	
 	// Update is called once per frame
@@ -17,8 +17,8 @@ public class ScreenShotsScript : MonoBehaviour
 			print ("Screen Shot");
 			// The counter is kept in PlayerPrefs so file names keep increasing across sessions.
 			// The 4 renders at four times the screen size.
-			Application.CaptureScreenshot ("Screenshot" + l + ".png", 4);
-			PlayerPrefs.SetInt ("ScreenShots", ++l);
+			Application.CaptureScreenshot ("Screenshot" + screenShotNumber + ".png", 4);
+			PlayerPrefs.SetInt ("ScreenShots", ++screenShotNumber);
 		}
 	}
 }
