@@ -7,12 +7,12 @@ using Xunit;
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job of shared/JOBS.md, then the rules that the jobs rest on, through the screens that
+/// One test for each thing the game does, then the rules that they rest on, through the screens that
 /// the example builds, driven as the engine would.
 /// </summary>
-public class JobTests
+public class GameTests
 {
-	public JobTests ()
+	public GameTests ()
 	{
 		File.Delete (PlayerPrefs.path);
 		Application.LoadLevel ("Test");
@@ -65,7 +65,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J1_LevelSelectOpensWithLevelOneOnFirstRun ()
+	public void LevelSelectOpensWithLevelOneOnFirstRun ()
 	{
 		Time.timeScale = 0;
 		Screens.LevelSelect ();
@@ -82,7 +82,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J2_PickingAnUnlockedLevelLoadsIt ()
+	public void PickingAnUnlockedLevelLoadsIt ()
 	{
 		PlayerPrefs.SetInt ("UnlockedLevels", 3);
 		Screens.LevelSelect ();
@@ -95,7 +95,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J3_BackButtonAndEscapeLeaveLevelSelect ()
+	public void BackButtonAndEscapeLeaveLevelSelect ()
 	{
 		Screens.LevelSelect ();
 		Host.Frame (0.1f);
@@ -109,7 +109,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J4_GameScreenShowsTheChosenDinosaurAtTheLevelTenMarkers ()
+	public void GameScreenShowsTheChosenDinosaurAtTheLevelTenMarkers ()
 	{
 		StaticVariables.DinoId = 2;
 		StaticVariables.LevelCounter = 10;
@@ -123,7 +123,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J5_PauseFreezesTimeAndShowsThePanel ()
+	public void PauseFreezesTimeAndShowsThePanel ()
 	{
 		MainScript main = PlayLevel (1);
 		Host.Tap (Find ("Pause"));
@@ -137,7 +137,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J6_LevelSixShowsItsObjectiveTimeAndGoalBar ()
+	public void LevelSixShowsItsObjectiveTimeAndGoalBar ()
 	{
 		StaticVariables.GameSuccess = true;
 		StaticVariables.LevelCounter = 6;
@@ -152,7 +152,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J7_ClockCountsDownOnceTheObjectivePanelIsClosed ()
+	public void ClockCountsDownOnceTheObjectivePanelIsClosed ()
 	{
 		Screens.Levels ();
 		Screens.Run (1);
@@ -166,7 +166,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J8_BallInTheGoalWins ()
+	public void BallInTheGoalWins ()
 	{
 		PlayLevel (1);
 		Goal (GameObject.FindWithTag ("Player"));
@@ -176,7 +176,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J9_WinUnlocksTheNextLevelThenShowsTheSuccessPanel ()
+	public void WinUnlocksTheNextLevelThenShowsTheSuccessPanel ()
 	{
 		PlayerPrefs.SetInt ("UnlockedLevels", 1);
 		MainScript main = PlayLevel (1);
@@ -189,7 +189,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J10_ClockAtZeroShowsTheFailPanel ()
+	public void ClockAtZeroShowsTheFailPanel ()
 	{
 		MainScript main = PlayLevel (1);
 		Screens.Run (120.5f);
@@ -200,7 +200,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J11_MouseOnTheJoystickSteersThePlayer ()
+	public void MouseOnTheJoystickSteersThePlayer ()
 	{
 		PlayLevel (1);
 		SmoothFollowOld follow = Find ("Main Camera").GetComponent<SmoothFollowOld> ();
@@ -227,7 +227,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J12_FirstTouchOnTheJoystickHoldsItUntilThatFingerLifts ()
+	public void FirstTouchOnTheJoystickHoldsItUntilThatFingerLifts ()
 	{
 		Application.platform = RuntimePlatform.Android;
 		PlayLevel (1);
@@ -246,7 +246,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J13_SoldierPatrolsTheWayPointsAndGoesOnToTheSecond ()
+	public void SoldierPatrolsTheWayPointsAndGoesOnToTheSecond ()
 	{
 		PlayLevel (1);
 		Transform soldier = Find ("Soldier").transform;
@@ -263,7 +263,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J14_HoldingFSavesNumberedScreenshotsAcrossRuns ()
+	public void PressingFSavesNumberedScreenshotsAcrossRuns ()
 	{
 		Screens.Levels ();
 		Input.keys.Add ("f");
@@ -281,7 +281,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J15_AdsShowOnRequestAndUnityAdsOnlyWhenReady ()
+	public void AdsShowOnRequestAndUnityAdsOnlyWhenReady ()
 	{
 		Screens.Levels ();
 		Game_ ads = Find ("Game_").GetComponent<Game_> ();
