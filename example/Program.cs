@@ -68,7 +68,7 @@ public static class Program
 	{
 		Screens.LevelSelect ();
 		Host.Frame (0.1f);
-		Say ("Level select, open levels: " + string.Join (", ", Enumerable.Range (1, 10).Where (n => GameObject.Find ("Level" + n).GetComponent<BoxCollider> ().enabled)));
+		Say ("Level select, open levels: " + string.Join (", ", Enumerable.Range (1, StaticVariables.MaxLevels).Where (n => GameObject.Find ("Level" + n).GetComponent<BoxCollider> ().enabled)));
 	}
 
 	static MainScript OpenLevel ()

@@ -18,7 +18,7 @@ public static class Screens
 	{
 		GameObject bright = Make ("BrightButtons"), dark = Make ("DarkButtons");
 		LevelClickListeners listeners = Make ("LevelSelect").AddComponent<LevelClickListeners> ();
-		for (int n = 1; n <= 10; n++) {
+		for (int n = 1; n <= StaticVariables.MaxLevels; n++) {
 			typeof (LevelClickListeners).GetField ("Level" + n).SetValue (listeners, Button ("Level" + n, bright));
 			Make ("Dark" + n, dark);
 		}
@@ -30,8 +30,8 @@ public static class Screens
 	{
 		HudCamera ();
 		MainScript main = Make ("MainScript").AddComponent<MainScript> ();
-		main.Objectives = new GameObject[10];
-		for (int i = 0; i < 10; i++)
+		main.Objectives = new GameObject[StaticVariables.MaxLevels];
+		for (int i = 0; i < StaticVariables.MaxLevels; i++)
 			main.Objectives [i] = Make ("Objective" + (i + 1));
 		main.Buttons = Make ("Buttons");
 		main.PauseScreen = Make ("PausePanel", null, "Untagged", false);
